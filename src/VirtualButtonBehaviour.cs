@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete, empty subclass so the abstract base can be attached as a component.
+/// </summary>
+public class VirtualButtonBehaviour : VirtualButtonAbstractBehaviour
+{
+}

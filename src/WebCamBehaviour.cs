@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A custom wrapper for the Vuforia WebCameraBehaviour
+/// </summary>
+[RequireComponent(typeof(Camera))]
+public class WebCamBehaviour : WebCamAbstractBehaviour
+{
+}
