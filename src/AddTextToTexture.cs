@@ -48,8 +48,7 @@ public class AddTextToTexture : MonoBehaviour {
         // Centres the text horizontally, e.g. a 1024 texture with 280-pixel text gives x = 372.
         int textX = ((decalTextureSize - textWidth) / 2);
         Texture2D textTexture = textToTexture.CreateTextToTexture(text, textX, textPlacementY, decalTextureSize, characterSize, lineSpacing);
-		// Always writes "_MainTex", whatever textureID is set to.
-		mat.SetTexture(TEXT_TEXTURE_ID, textTexture);
+		mat.SetTexture(textureID, textTexture);
 		hasTextTextureBeenSet = true;
 	}
 	
@@ -57,7 +56,7 @@ public class AddTextToTexture : MonoBehaviour {
 		if(hasTextTextureBeenSet) {
 			// Clears the material slot on quit so the generated texture does not stay assigned to
 			// the material asset.
-			mat.SetTexture(TEXT_TEXTURE_ID, null);
+			mat.SetTexture(textureID, null);
 		}
 	}
 

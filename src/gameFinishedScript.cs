@@ -91,7 +91,7 @@ public class gameFinishedScript : MonoBehaviour
 		}
 	/// <summary>
 	/// Computes the result for scoringPanelScript.finalScore, stops ball input and stores the new
-	/// best before picking a reward.
+	/// best after picking a reward.
 	/// </summary>
 	void setScores()
 	{
@@ -102,12 +102,6 @@ public class gameFinishedScript : MonoBehaviour
 		playerPrefsController.setisGameToBePlayedOnRestart(1);
 		disableAllGameResultObjects ();
 		scoreLabel.text = scoringPanelScript.finalScore.ToString();
-		if (scoringPanelScript.finalScore > playerPrefsController.getPlayerHighestSubmittedScore()) 
-		{
-			// The stored best is raised here, before setValuesIfTrophyWon compares against it, so
-			// finalScore is never greater at that point and the new-best markers stay hidden.
-			playerPrefsController.setPlayerHighestSubmittedScore(scoringPanelScript.finalScore);
-		}
 
 		// A score of zero or less always goes to game over, whatever the thresholds are.
 		if(scoringPanelScript.finalScore>0){
@@ -176,6 +170,11 @@ public class gameFinishedScript : MonoBehaviour
 			setValuesIfGameOver();
 		}
 
+		// The stored best is raised only now, after setValuesIfTrophyWon has compared against it.
+		if (scoringPanelScript.finalScore > playerPrefsController.getPlayerHighestSubmittedScore()) 
+		{
+			playerPrefsController.setPlayerHighestSubmittedScore(scoringPanelScript.finalScore);
+		}
 	}
 
 	/// <summary>

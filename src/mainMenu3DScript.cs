@@ -36,20 +36,19 @@ public class mainMenu3DScript : MonoBehaviour {
             // button objects.
             if (hit.collider.tag == "playButton3D")
             {
-                
+                Controller2D.instance.menuPanelInstance.onPlayButtonClicked();
             }
             else if (hit.collider.tag == "quitButton3D")
             {
-               
-                
+                Controller2D.instance.menuPanelInstance.onBackClick();
             }
             else if (hit.collider.tag == "rankingButton3D")
             {
-              
+                Controller2D.instance.menuPanelInstance.onLeaderBoardButtonClicked();
             }
             else if (hit.collider.tag == "scoringButton3D")
             {
-                
+                Controller2D.instance.menuPanelInstance.onScoringSystemButtonClicked();
             }
         }
         

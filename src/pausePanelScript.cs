@@ -27,11 +27,13 @@ public class pausePanelScript : MonoBehaviour {
 		Controller2D.instance.soundControllerInstance.playGenericClick();
 		// Setting the restart flag makes the reloaded gameplay start a round straight away.
 		playerPrefsController.setisGameToBePlayedOnRestart(1);
+		Time.timeScale = 1f;
 		Controller2D.instance.loadGameplay();
 	}
 	public void onQuitClick ()
 	{
 		Controller2D.instance.soundControllerInstance.playGenericClick();
+		Time.timeScale = 1f;
 		Controller2D.instance.loadGameplay();
 	}
 	public void enableDisablePausePanel(bool toBeEnabled)

@@ -153,10 +153,10 @@ public class registrationPanelScript : MonoBehaviour {
 	bool isResponseValidated(string result)
 	{
 		LitJson.JsonData playerDataRetrived = null ;
-		playerDataRetrived = LitJson.JsonMapper.ToObject(result); 
-		if (playerDataRetrived != null) 
+		try
 		{
-			try
+			playerDataRetrived = LitJson.JsonMapper.ToObject(result); 
+			if (playerDataRetrived != null) 
 			{
 				if (playerDataRetrived["token"].ToString() != string.Empty && playerDataRetrived["token"]!=null) 
 				{
@@ -169,10 +169,10 @@ public class registrationPanelScript : MonoBehaviour {
 					return false;
 				}
 			}
-			catch(System.Exception)
-			{
-				return false;
-			}
+		}
+		catch(System.Exception)
+		{
+			return false;
 		}
 		return false;
 	}

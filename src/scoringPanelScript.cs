@@ -107,7 +107,7 @@ public class scoringPanelScript : MonoBehaviour {
 
 	public void enableBoosterSprite()
 	{
-		Controller2D.instance.soundControllerInstance.playBreakFreeBall();
+		Controller2D.instance.soundControllerInstance.playPrireTroBall();
 		Debug.Log("enableBooster Sprite called");
 		NGUITools.SetActive (boosterSprite, true);
 		Invoke("onBoosterSpriteTweened",1.2f);

@@ -8,9 +8,8 @@ public class tutorialPanelScript : MonoBehaviour {
 		int maxChilds;
 
 		void OnEnable(){
-				// maxChilds is never assigned here, so it stays 0 and the right arrow condition
-				// never holds.
 				currentActiveChildIndex = 0;
+				maxChilds = scrollView.transform.childCount;
 		}
 		
 		void OnDisable(){
