@@ -84,7 +84,7 @@ public class Commands
 				break;
 			case "gui":
 				GUI.Press(rest(line, 1).Trim('"'));
-				frames(1);
+				frames(2);
 				break;
 			case "guitype":
 				GUI.Type(int.Parse(w[1]), rest(line, 2));
@@ -92,7 +92,7 @@ public class Commands
 				break;
 			case "scene":
 				Application.LoadLevelAsync(w[1]);
-				frames(1);
+				frames(2);
 				break;
 			case "show":
 				Console.WriteLine("scene " + Host.buildSettings[Application.loadedLevel] + " at " + Time.time.ToString("F2", CultureInfo.InvariantCulture) + " s");
@@ -220,6 +220,7 @@ public class Commands
 		frames(1);
 	}
 
+	// One line an object with what it shows; the children that are active too.
 	static void show(Transform t, int depth, bool detail)
 	{
 		GameObject go = t.gameObject;
@@ -258,14 +259,14 @@ public class Commands
 				}
 			}
 		}
-		if (detail)
+		if (detail && depth == 0)
 		{
 			line += " at " + t.position + " scale " + t.localScale + " rotation " + t.rotation.eulerAngles;
 		}
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++)
 		{
-			if (detail || t.GetChild(i).gameObject.activeSelf)
+			if (t.GetChild(i).gameObject.activeSelf)
 			{
 				show(t.GetChild(i), depth + 1, detail);
 			}

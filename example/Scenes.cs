@@ -425,7 +425,7 @@ public static class Scenes
 		setField(spin, "playAtStart", true);
 		for (int i = 1; i <= 24; i++)
 		{
-			GameObject chunk = placed("chunk" + i, bar, at(-300 + 100 * ((i - 1) % 6), 100 - 50 * ((i - 1) / 6), 0), at(90, 45, 20), "Chocolate");
+			GameObject chunk = placed("chunk" + i, bar, at(-300 + 100 * ((i - 1) % 6), 100 - 50 * ((i - 1) / 6), 0), at(90, 45, 20), "Chocolate_Piece");
 			chunk.AddComponent<Rigidbody>();
 			chunk.AddComponent<BoxCollider>();
 			chunk.AddComponent<ChocoChunk>();

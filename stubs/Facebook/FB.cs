@@ -47,6 +47,7 @@ public static class FB
 			callback(new FBResult { Error = "not logged in" });
 			return;
 		}
+		Debug.Log("FB API " + query);
 		if (query.StartsWith("/me/likes/"))
 		{
 			string page = query.Substring("/me/likes/".Length);
