@@ -10,6 +10,7 @@ public class Commands
 		Scenes.server = server;
 		Constants.postPlayerEmailURL = server + "/gameapp/tokenapi/email.php";
 		Scenes.register();
+		Time.time = 0f;
 		Time.timeScale = 1f;
 		Host.quitRequested = false;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
