@@ -30,7 +30,7 @@ public class Commands
 				run(w, line);
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+		catch (Exception e)
 		{
 			Console.WriteLine("cannot do that: " + e.Message);
 		}

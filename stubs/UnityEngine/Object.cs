@@ -198,10 +198,7 @@ namespace UnityEngine
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		// The first active object of that name, in creation order.
 		public static GameObject Find(string name)
@@ -236,17 +233,15 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
-		public Renderer renderer { get { return owner.renderer; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public Animation animation { get { return owner.animation; } }
-		public Camera camera { get { return owner.camera; } }
-		public Collider collider { get { return owner.collider; } }
+		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
+		public Rigidbody rigidbody { get { return owner.GetComponent<Rigidbody>(); } }
+		public Animation animation { get { return owner.GetComponent<Animation>(); } }
+		public Camera camera { get { return owner.GetComponent<Camera>(); } }
+		public Collider collider { get { return owner.GetComponent<Collider>(); } }
 	}
 
 	public class Transform : Component

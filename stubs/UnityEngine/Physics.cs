@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, VelocityChange }
+	public enum ForceMode { VelocityChange }
 
 	public class Rigidbody : Component
 	{
@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity = velocity + (mode == ForceMode.VelocityChange ? force : force * Time.deltaTime);
+			velocity = velocity + force;
 		}
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -41,7 +41,6 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct Ray
