@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -208,13 +209,13 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job13_LeaderboardListsTheServersRowsAndThePlayersRank()
+	public async Task Job13_LeaderboardListsTheServersRowsAndThePlayersRank()
 	{
 		Play p = new Play(withServer: true);
 		HttpClient http = new HttpClient();
 		foreach (string q in new[] { "name?name=Top-3-77", "score?mode=1&score=99999&name=Top-3-77" })
 		{
-			http.GetStringAsync(Play.ServerUrl + "/highscore/" + q).Wait();
+			await http.GetStringAsync(Play.ServerUrl + "/highscore/" + q);
 		}
 		PlayerPrefs.SetInt("ifTeamSelected", 1);
 		PlayerPrefs.SetInt("playerHighestSubmittedScore", 10);

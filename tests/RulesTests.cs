@@ -1,4 +1,5 @@
 using System.Net.Http;
+using System.Threading.Tasks;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -153,13 +154,13 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void LeaderboardRankComesFromThePlayersRowAndNamesLoseDigitsAndHyphens()
+	public async Task LeaderboardRankComesFromThePlayersRowAndNamesLoseDigitsAndHyphens()
 	{
 		Play p = new Play(null, true);
 		HttpClient http = new HttpClient();
 		foreach (string q in new[] { "name?name=Rank-0-4242", "score?mode=1&score=999999999&name=Rank-0-4242", "name?name=Sec-ond-1-1", "score?mode=1&score=999999998&name=Sec-ond-1-1" })
 		{
-			http.GetStringAsync(Play.ServerUrl + "/highscore/" + q).Wait();
+			await http.GetStringAsync(Play.ServerUrl + "/highscore/" + q);
 		}
 		PlayerPrefs.SetInt("ifTeamSelected", 1);
 		PlayerPrefs.SetString("playerName", "Rank");
