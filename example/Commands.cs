@@ -136,7 +136,8 @@ public class Commands
 		string s = line.Trim();
 		for (int i = 0; i < words; i++)
 		{
-			s = s.Substring(s.IndexOfAny(new[] { ' ', '\t' })).TrimStart();
+			int space = s.IndexOfAny(new[] { ' ', '\t' });
+			s = space < 0 ? string.Empty : s.Substring(space).TrimStart();
 		}
 		return s;
 	}

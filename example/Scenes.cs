@@ -367,6 +367,7 @@ public static class Scenes
 		c.stadiumPart = obj("stadiumPart", null, false);
 		GameObject stadium = obj("stadium", c.stadiumPart);
 		c.stadiumAnim = animation(stadium, new AnimationClip("stadiumAnim", 4f));
+		c.stadiumAnim.playAutomatically = true;
 		ControllerStadiumtemp balls = with<ControllerStadiumtemp>("ballController", stadium);
 		GameObject ball = placed("ballStadium", null, Vector3.zero, at(60, 60, 60), "Ball");
 		ball.AddComponent<MeshRenderer>();

@@ -236,8 +236,15 @@ public class JobsTests
 		p.Do("tap menuPanel onLeaderBoardButtonClicked\nwait 0.2");
 		Assert.True(Play.Shown("likeUsPanel"));
 		Assert.Contains("open URL " + Constants.facebookPageUrl, p.Do("tap facebookPanel onLikeButtonClicked\npause"));
-		FB.Like(Constants.fbPageId);
-		Assert.Contains("FB API /me/likes/", p.Do("resume"));
+		FB.Like(Constants.fbPageId, true);
+		try
+		{
+			Assert.Contains("FB API /me/likes/", p.Do("resume"));
+		}
+		finally
+		{
+			FB.Like(Constants.fbPageId, false);
+		}
 		Assert.False(Play.Shown("facebookPanel"));
 		Assert.Equal(1, Play.Pref("ifFbPageIsLiked"));
 		p.Do("tap facebookPanel ontermsLabelClick\ntap termsAndConditionPanel backButtonClicked");

@@ -88,9 +88,16 @@ public static class FB
 		callback(new FBResult { Text = reply.ToJson() });
 	}
 
-	public static void Like(string pageId)
+	public static void Like(string pageId, bool liked)
 	{
-		likedPages.Add(pageId);
+		if (liked)
+		{
+			likedPages.Add(pageId);
+		}
+		else
+		{
+			likedPages.Remove(pageId);
+		}
 	}
 
 	static JsonData me()

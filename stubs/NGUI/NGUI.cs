@@ -52,7 +52,7 @@ public static class NGUITools
 
 public class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { TopLeft, Center }
 
 	public Color color = new Color(1, 1, 1, 1);
 	public int width = 100;
@@ -149,7 +149,7 @@ public class UIInput : MonoBehaviour
 // Moves a value from "from" to "to" over duration; at the end it sends callWhenFinished to eventReceiver.
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+	public enum Method { Linear, EaseOut }
 
 	public Method method = Method.Linear;
 	public GameObject eventReceiver;
@@ -176,17 +176,9 @@ public abstract class UITweener : MonoBehaviour
 	{
 		elapsed += Time.deltaTime;
 		float t = duration > 0f ? Mathf.Min(1f, elapsed / duration) : 1f;
-		if (method == Method.EaseIn)
-		{
-			t = t * t;
-		}
-		else if (method == Method.EaseOut)
+		if (method == Method.EaseOut)
 		{
 			t = 1f - (1f - t) * (1f - t);
-		}
-		else if (method == Method.EaseInOut)
-		{
-			t = t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 		}
 		apply(t);
 		if (elapsed >= duration)

@@ -11,14 +11,13 @@ using Query = System.Collections.Generic.List<System.Collections.Generic.KeyValu
 
 public static class GameServer
 {
-	class Player { public string Id; public string Lang; }
 	class Score { public string Name; public string Mode; public long Value; public DateTime Time; }
 	class Row { public string Name; public long Score; public DateTime Time; public int Order; public int Position; }
 	class Fail : Exception { public int Status; public Fail(int status, string message) : base(message) { Status = status; } }
 
 	static readonly object Gate = new object();
 	static readonly Dictionary<string, int> Tokens = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-	static readonly Dictionary<string, Player> Players = new Dictionary<string, Player>();
+	static readonly HashSet<string> Players = new HashSet<string>();
 	static readonly List<Score> Scores = new List<Score>();
 	static readonly Dictionary<string, Dictionary<string, string>> Data = new Dictionary<string, Dictionary<string, string>>();
 	static readonly JsonSerializerOptions Options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -123,8 +122,7 @@ public static class GameServer
 	static byte[] PostName(Query q)
 	{
 		string name = Need(q, "name");
-		if (!Players.ContainsKey(name))
-			Players[name] = new Player { Id = Get(q, "id"), Lang = Get(q, "lang") };
+		Players.Add(name);
 		return Simple("result", "ok");
 	}
 
@@ -225,7 +223,7 @@ public static class GameServer
 	static string Known(Query q)
 	{
 		string name = Need(q, "name");
-		if (!Players.ContainsKey(name))
+		if (!Players.Contains(name))
 			throw new Fail(400, "player " + name + " not posted");
 		return name;
 	}

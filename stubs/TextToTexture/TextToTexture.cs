@@ -19,7 +19,7 @@ public class TextToTexture
 	public Texture2D CreateTextToTexture(string text, int textPlacementX, int textPlacementY, int decalTextureSize, float characterSize, float lineSpacing)
 	{
 		Texture2D texture = new Texture2D(decalTextureSize, decalTextureSize);
-		texture.name = "\"" + text + "\" at " + textPlacementX + "," + textPlacementY;
+		texture.name = "\"" + text + "\" at " + textPlacementX + "," + textPlacementY + " on " + texture.name;
 		return texture;
 	}
 }

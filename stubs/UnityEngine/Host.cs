@@ -83,9 +83,9 @@ namespace UnityEngine
 			{
 				building = false;
 			}
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects.FindAll(g => g.activeInHierarchy && !g.isPrefab))
 			{
-				if (go.activeInHierarchy && !go.isPrefab)
+				if (go.activeInHierarchy)
 				{
 					wake(go);
 				}
@@ -124,6 +124,10 @@ namespace UnityEngine
 				else if (c is AudioSource && ((AudioSource)c).playOnAwake)
 				{
 					((AudioSource)c).Play();
+				}
+				else if (c is Animation && ((Animation)c).playAutomatically)
+				{
+					((Animation)c).Play(((Animation)c).clip.name);
 				}
 			}
 		}
@@ -230,6 +234,7 @@ namespace UnityEngine
 			}
 			toDestroy.Clear();
 			objects.RemoveAll(go => go.destroyed);
+			routines.RemoveAll(r => r.owner.destroyed);
 		}
 
 		// Clones a game object with its children and components; references inside the copied tree point at the copies.

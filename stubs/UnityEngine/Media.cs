@@ -8,7 +8,10 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { }
+		public Texture2D(int width, int height)
+		{
+			name = width + "x" + height;
+		}
 	}
 
 	public class Font : Object { }
@@ -126,6 +129,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
+		public bool playAutomatically;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		AnimationState playing;
 

@@ -227,17 +227,12 @@ namespace UnityEngine
 			set { owner.name = value; }
 		}
 
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
+		public string tag { get { return owner.tag; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 
-		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return owner.GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return owner.GetComponent<Animation>(); } }
 		public Camera camera { get { return owner.GetComponent<Camera>(); } }

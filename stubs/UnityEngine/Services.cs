@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -84,8 +85,7 @@ namespace UnityEngine
 				foreach (string line in File.ReadAllLines(file))
 				{
 					string[] p = line.Split(new char[] { '\t' }, 3);
-					string text = p[2].Replace("\\n", "\n").Replace("\\\\", "\\");
-					values[p[1]] = p[0] == "int" ? (object)int.Parse(p[2], CultureInfo.InvariantCulture) : text;
+					values[p[1]] = p[0] == "int" ? (object)int.Parse(p[2], CultureInfo.InvariantCulture) : unescape(p[2]);
 				}
 			}
 		}
@@ -96,12 +96,29 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, object> kv in values)
 			{
 				string type = kv.Value is int ? "int" : "string";
-				lines.Add(type + "\t" + kv.Key + "\t" + kv.Value.ToString().Replace("\\", "\\\\").Replace("\n", "\\n"));
+				lines.Add(type + "\t" + kv.Key + "\t" + kv.Value.ToString().Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r"));
 			}
 			if (path != null)
 			{
 				File.WriteAllLines(path, lines);
 			}
+		}
+
+		// Reads back what save escaped, left to right: \\ \n \r.
+		static string unescape(string text)
+		{
+			StringBuilder plain = new StringBuilder();
+			for (int i = 0; i < text.Length; i++)
+			{
+				char c = text[i];
+				if (c == '\\' && i + 1 < text.Length)
+				{
+					c = text[++i];
+					c = c == 'n' ? '\n' : c == 'r' ? '\r' : c;
+				}
+				plain.Append(c);
+			}
+			return plain.ToString();
 		}
 
 		public static IEnumerable<KeyValuePair<string, object>> all { get { return values; } }
