@@ -78,6 +78,7 @@ public class leaderBoardPanelScript : MonoBehaviour {
 	{
 		startingYpositionOfEachRow = 270f;
 		serialCount = 1;
+		isCurrentPlayerRankShown = false;
 		// Destroy is deferred to the end of the frame, so the child count and indices stay valid
 		// while this loop runs.
 		for (int i = scrollView.transform.childCount,j=0; j < i; j++) 

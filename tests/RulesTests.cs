@@ -171,6 +171,9 @@ public class RulesTests
 		Assert.Equal("Second", rows.GetChild(1).FindChild("NameLabel").GetComponent<UILabel>().text);
 		Assert.Equal("2", rows.GetChild(1).FindChild("SerialNumber").FindChild("Label").GetComponent<UILabel>().text);
 		Assert.Equal("flag_argentina", rows.GetChild(1).FindChild("flag").GetComponent<UISprite>().spriteName);
+		Constants.playerName = "Unposted";
+		p.Do("tap leaderBoardPanel backButtonClicked\ntap menuPanel onLeaderBoardButtonClicked\nwait 0.2");
+		Assert.Equal(rows.childCount.ToString(), rows.GetChild(0).FindChild("SerialNumber").FindChild("Label").GetComponent<UILabel>().text);
 	}
 
 	[Fact]

@@ -164,21 +164,22 @@ public static class GameServer
 		return Rows(Ranking(mode, Actual(q)).Take(Max(q)), mode);
 	}
 
+	// The global top list of the mode, each row also with the asked data columns (empty where none was posted).
 	static byte[] DataTop(Query q)
 	{
 		string mode = Need(q, "mode");
 		string[] columns = (Get(q, "columns") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+		List<Row> top = Ranking(mode, false).Take(Max(q)).ToList();
 		List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-		foreach (Row row in Ranking(mode, false))
+		foreach (Row row in top)
 		{
-			if (!Data.TryGetValue(row.Name + "\n" + mode, out Dictionary<string, string> data) || data.Count == 0)
-				continue;
+			Data.TryGetValue(row.Name + "\n" + mode, out Dictionary<string, string> data);
 			Dictionary<string, string> picked = new Dictionary<string, string>();
 			foreach (string column in columns)
-				picked[column] = data.TryGetValue(column, out string value) ? value : "";
+				picked[column] = data != null && data.TryGetValue(column, out string value) ? value : "";
 			rows.Add(picked);
 		}
-		return Json(new { rows = rows.Take(Max(q)) });
+		return Json(new { scores = ScoreRows(top, mode), rows });
 	}
 
 	// Each player's best score in the mode (the earliest one reaching it), highest first; ties: earlier best first.
@@ -202,7 +203,12 @@ public static class GameServer
 
 	static byte[] Rows(IEnumerable<Row> rows, string mode)
 	{
-		return Json(new { scores = rows.Select(r => new { position = r.Position, name = r.Name, mode, score = r.Score, date = r.Time.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) }) });
+		return Json(new { scores = ScoreRows(rows, mode) });
+	}
+
+	static object ScoreRows(IEnumerable<Row> rows, string mode)
+	{
+		return rows.Select(r => new { position = r.Position, name = r.Name, mode, score = r.Score, date = r.Time.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) });
 	}
 
 	static bool Actual(Query q)
