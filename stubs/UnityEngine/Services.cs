@@ -210,6 +210,11 @@ namespace UnityEngine
 
 		async Task fetch(string url)
 		{
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				error = "Cannot resolve destination host";
+				return;
+			}
 			try
 			{
 				HttpResponseMessage reply = await client.GetAsync(url).ConfigureAwait(false);
