@@ -57,8 +57,11 @@ public class JobsTests
 		Assert.False(Play.Find("ImageTarget2").activeSelf);
 		p.Do("wait 4.1");
 		Assert.True(Play.Shown("startGamePopUpPanel"));
-		p.Do("track ImageTarget lost\nwait 0.04\ntrack ImageTarget found\nwait 0.5");
+		p.Do("track ImageTarget lost\nwait 0.04");
 		Assert.False(Play.Shown("ArPointDevicePanel"));
+		p.Do("track ImageTarget found\nwait 2");
+		Assert.False(Play.Shown("ArPointDevicePanel"));
+		Assert.InRange(Host.sceneObjects.Count(o => o.name == "ballStadium(Clone)"), 2, 4);
 		p.Do("track ImageTarget lost\nwait 0.1");
 		Assert.True(Play.Shown("ArPointDevicePanel"));
 		string paused = Play.Text("startGamePopUpPanel/timerLabel");
@@ -78,7 +81,9 @@ public class JobsTests
 		p.Do("click ballStadium(Clone)\nwait 0.5\nclick ballStadium(Clone)");
 		Assert.Equal(before + 40, startGameStadiumScript.pointsEarned);
 		Assert.Equal((before + 40).ToString(), Play.Text("actualScoreLabel"));
+		p.Do("wait 3");
 		Assert.InRange(Host.sceneObjects.Count(o => o.name == "ballStadium(Clone)"), 2, 4);
+		Assert.True(Host.sceneObjects.Where(o => o.name == "ballStadium(Clone)").Max(o => o.transform.position.y) > ControllerStadiumtemp.instance.mainCamera.transform.position.y + 300);
 		p.Do("wait 10");
 		Assert.Equal("You Have earned " + (before + 40) + " points that will be added to your final score!", Play.Text("popUplabel"));
 		Assert.Equal(before + 40, Play.Pref("latestFinalScore"));
@@ -128,6 +133,8 @@ public class JobsTests
 		Assert.True(Play.Shown("teamSelectionPanel"));
 		p.Do("tap teamSelectionPanel leftArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked");
 		Assert.Equal("player_germany", Play.Find("playerObject").renderer.material.textures["#0"].name);
+		p.Do("tap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel leftArrowClicked\ntap teamSelectionPanel leftArrowClicked");
+		Assert.Equal("player_germany", Play.Find("playerObject").renderer.material.textures["#0"].name);
 		p.Do("tap teamSelectionPanel startButtonClicked");
 		Assert.Equal("Please Enter correct values!", Play.Text("messsageLabel"));
 		p.Do("type nameInput Zed\ntype numberInput 7");
@@ -137,6 +144,7 @@ public class JobsTests
 		Assert.Equal("Zed", PlayerPrefs.GetString("playerName", ""));
 		Assert.Equal("7", PlayerPrefs.GetString("playerJerseyNumber", ""));
 		Assert.Equal(2, Play.Pref("playerCountry"));
+		Assert.Equal(1, Play.Pref("ifTeamSelected"));
 	}
 
 	[Fact]
@@ -150,7 +158,9 @@ public class JobsTests
 		Assert.Contains("sound kick", o);
 		Assert.Contains("sound hitChocolate", o);
 		Assert.Equal("200", Play.Text("lblScore"));
-		p.Do("wait 60");
+		Assert.Contains("sound booing", p.Do("fling 640 100 700 600 0.2\ncollide ball goalie\nwait 0.3"));
+		Assert.Contains("Kick", p.Do("fling 640 100 700 600 0.2"));
+		Assert.Contains("animator gaolie_happy on goalie", p.Do("wait 60"));
 		Assert.True(Play.Shown("gameFinishedPanel"));
 		Assert.Equal("200", Play.Text("scoreLabel"));
 	}
@@ -176,7 +186,9 @@ public class JobsTests
 	public void Job11_ResultShowsTheTierKeepsTheBestAndOffersItsButtons()
 	{
 		Play p = Play.InRound(1400);
-		p.Do("enter ball chunk1\nwait 60");
+		p.Do("enter ball chunk1");
+		Assert.True(Play.Shown("scoringBoardBronzeTrophy"));
+		p.Do("wait 60");
 		Assert.True(Play.Shown("bronzeTrophy"));
 		Assert.True(Play.Shown("trophyBestnewScore"));
 		Assert.True(Play.Shown("shareScoreButton"));
@@ -219,10 +231,12 @@ public class JobsTests
 		}
 		PlayerPrefs.SetInt("ifTeamSelected", 1);
 		PlayerPrefs.SetInt("playerHighestSubmittedScore", 10);
+		PlayerPrefs.SetInt("playerCountry", 2);
 		string o = p.Do("scene onlyGamePlay\ntap menuPanel onLeaderBoardButtonClicked\nwait 0.2");
 		Transform rows = Play.Find("leaderBoardPanel/scrollView").transform;
 		Transform top = Enumerable.Range(0, rows.childCount).Select(rows.GetChild).Single(r => r.FindChild("NameLabel").GetComponent<UILabel>().text == "Top");
 		Assert.Equal("TestPlayer", rows.GetChild(0).FindChild("NameLabel").GetComponent<UILabel>().text);
+		Assert.Equal("flag_germany", rows.GetChild(0).FindChild("flag").GetComponent<UISprite>().spriteName);
 		Assert.Equal("flag_netherlands", top.FindChild("flag").GetComponent<UISprite>().spriteName);
 		Assert.Equal(rows.childCount.ToString(), rows.GetChild(0).FindChild("SerialNumber").FindChild("Label").GetComponent<UILabel>().text);
 		Assert.Contains("FB API /me/likes/", o);
@@ -257,7 +271,9 @@ public class JobsTests
 	public void Job15_PopupScalesInAndOut()
 	{
 		Play p = Play.WithTeam();
-		p.Do("tap registrationPanel submitButtonClicked\nwait 0.5");
+		p.Do("tap registrationPanel submitButtonClicked\nwait 0.2");
+		Assert.InRange(Play.Find("popUp").transform.localScale.x, 0.1f, 0.9f);
+		p.Do("wait 0.3");
 		Assert.Equal(Vector3.one, Play.Find("popUp").transform.localScale);
 		p.Do("tap popUpPanel OnCloseButtonClicked\nwait 0.2");
 		Assert.True(Play.Shown("popUpPanel"));
