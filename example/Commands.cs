@@ -13,6 +13,7 @@ public class Commands
 		Time.time = 0f;
 		Time.timeScale = 1f;
 		Host.quitRequested = false;
+		FB.NewAppRun();
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		PlayerPrefs.Load(prefsFile);
 		Host.LoadScene(Host.buildSettings[0]);

@@ -12,6 +12,20 @@ public class facebookManagerScript : MonoBehaviour {
 	public bool isSubmitScoreClicked;
 	public bool isShareClicked;
 
+	// Facebook starts while the AR scene runs, so gameplay reached from it treats the init as done.
+	void Start()
+	{
+		if(Application.loadedLevel == 1)
+		{
+			FB.Init(onARSceneInitComplete);
+		}
+	}
+
+	void onARSceneInitComplete()
+	{
+		isFacebookInitDone = true;
+	}
+
 	public void reinitializeLoginLikeShareVariables()
 	{
 		isLoginClicked = false;

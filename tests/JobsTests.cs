@@ -268,6 +268,19 @@ public class JobsTests
 	}
 
 	[Fact]
+	public void Job14_FacebookStartedInTheARSceneServesGameplayReachedFromIt()
+	{
+		Play p = new Play(null, true);
+		PlayerPrefs.SetInt("ifTeamSelected", 1);
+		PlayerPrefs.SetString("playerName", "Ann");
+		PlayerPrefs.SetInt("playerCountry", 1);
+		PlayerPrefs.SetInt("playerHighestSubmittedScore", 700);
+		p.Do("wait 4.5\ntap choiceARAndGameplayPanel onARChoiceClicked\ntap tutorialPanel skipButtonClicked\ntrack ImageTarget found\nwait 15.2\ntap startGamePopUpPanel onPopUpStartClick\nwait 0.1");
+		Assert.Contains("FB API /me/likes/", p.Do("tap menuPanel onLeaderBoardButtonClicked\nwait 0.3"));
+		Assert.Contains("/highscore/score?name=Ann-1-" + FB.accountId + "&score=700", p.Do("tap facebookPanel onLoginClick\nwait 0.3"));
+	}
+
+	[Fact]
 	public void Job15_PopupScalesInAndOut()
 	{
 		Play p = Play.WithTeam();

@@ -88,6 +88,13 @@ public static class FB
 		callback(new FBResult { Text = reply.ToJson() });
 	}
 
+	// A new launch of the game is a new app run: it must init and log in again; the account's likes stay.
+	public static void NewAppRun()
+	{
+		initialized = false;
+		IsLoggedIn = false;
+	}
+
 	public static void Like(string pageId, bool liked)
 	{
 		if (liked)
