@@ -314,7 +314,7 @@ public class Controller2D : MonoBehaviour
 					oldMask = ArPartObject.transform.FindChild("ARCamera").camera.cullingMask;
 					// The stadium layer is added to the camera's mask so the stadium renders over
 					// the target.
-					ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | 1 << oldMask;
+					ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | oldMask;
 					
 					StartCoroutine(stadiumAnimFinished());
 				}
@@ -323,7 +323,7 @@ public class Controller2D : MonoBehaviour
 					ArPointDevicePanel.SetActive(false);
 					NGUITools.soundVolume = 1f;
 					
-					ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | 1 << oldMask;
+					ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | oldMask;
 					
 					// The countdown is only resumed if it has not finished; after it ends, a
 					// rescan just shows the stadium again.
@@ -451,7 +451,7 @@ public class Controller2D : MonoBehaviour
 				disableAllOtherImageTargets(imageTargetNotToBeDisabled);
 				
 				oldMask = ArPartObject.transform.FindChild("ARCamera").camera.cullingMask;
-				ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | 1 << oldMask;
+				ArPartObject.transform.FindChild("ARCamera").camera.cullingMask = 1 << LayerMask.NameToLayer("stadiumAnim") | oldMask;
 				
 				StartCoroutine(stadiumAnimFinished());
 			}

@@ -93,8 +93,10 @@ public class ControllerStadiumtemp : MonoBehaviour
 			{
 				Debug.Log("ray hit ball");
 				
-				// Hides the ball's mesh and activates its first child; each hit adds 20 points.
+				// Hides the ball's mesh and collider and activates its first child; each ball adds 20
+				// points once.
 				hit.transform.gameObject.GetComponent<MeshRenderer>().enabled = false;
+				hit.collider.enabled = false;
 				hit.transform.GetChild(0).gameObject.SetActive(true);
 				startGameStadiumScript.pointsEarned += 20;
 				Controller2D.instance.startGameStadiumPanelInstance.actualScoreLabel.text = ""+startGameStadiumScript.pointsEarned;

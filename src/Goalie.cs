@@ -18,6 +18,11 @@ public class Goalie : MonoBehaviour
         GameflowManager.GameEnd += OnEndGame;
     }
 
+    void OnDestroy()
+    {
+        GameflowManager.GameEnd -= OnEndGame;
+    }
+
     void OnEndGame()
     {
     }

@@ -138,14 +138,13 @@ public class HighScoreDisplay : MonoBehaviour {
 
         if (GUI.Button(new Rect(xRef, yRef, widthRef, 20), "Refresh Global Easy"))
         {
-            // int.Parse throws on an empty or non-numeric TOPX field, so the refresh request is
-            // never started.
-            hs.iMaxTOP = int.Parse(stringToEditTOP);
+            // An empty or non-numeric TOPX field keeps the last number.
+            hs.iMaxTOP = int.TryParse(stringToEditTOP, out int top) ? top : hs.iMaxTOP;
             StartCoroutine(hs.getGlobalTOPX("1"));
         }
         if (GUI.Button(new Rect(xRef + widthRef + 20, yRef, widthRef, 20), "Refesh Global Hard"))
         {
-            hs.iMaxTOP = int.Parse(stringToEditTOP);
+            hs.iMaxTOP = int.TryParse(stringToEditTOP, out int top) ? top : hs.iMaxTOP;
             StartCoroutine(hs.getGlobalTOPX("2"));
         }
         GUI.Label(new Rect(xRef + widthRef + 20 + widthRef + 20, yRef, 50, 20), "TOPX =");
@@ -153,7 +152,7 @@ public class HighScoreDisplay : MonoBehaviour {
 
 		if (GUI.Button(new Rect(xRef, yRef + 25, widthRef, 20), "Refesh Actual Easy"))
        {
-			hs.iMaxTOP = int.Parse(stringToEditTOP);
+			hs.iMaxTOP = int.TryParse(stringToEditTOP, out int top) ? top : hs.iMaxTOP;
 			StartCoroutine(hs.getActualTOPX("1"));
 	
             // Get only rank and experience data for player
@@ -162,7 +161,7 @@ public class HighScoreDisplay : MonoBehaviour {
         }
         if (GUI.Button(new Rect(xRef + widthRef + 20, yRef + 25, widthRef, 20), "Refesh Actual Hard"))
        {
-			hs.iMaxTOP = int.Parse(stringToEditTOP);
+			hs.iMaxTOP = int.TryParse(stringToEditTOP, out int top) ? top : hs.iMaxTOP;
             StartCoroutine(hs.getActualTOPX("2"));
         }
 

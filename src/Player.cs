@@ -14,6 +14,11 @@ public class Player : MonoBehaviour
         GameflowManager.GameEnd += OnEndGame;
     }
 
+    void OnDestroy()
+    {
+        GameflowManager.GameEnd -= OnEndGame;
+    }
+
     void OnEndGame()
     {
     }

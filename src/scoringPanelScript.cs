@@ -24,7 +24,7 @@ public class scoringPanelScript : MonoBehaviour {
 	private static scoringPanelScript instance;
 
 	/// <summary>
-	/// Handlers are added on every enable; a later enable adds them again.
+	/// Handlers are added on every enable and removed on disable, so each round has one of each.
 	/// </summary>
 	void OnEnable()
 	{
@@ -38,6 +38,12 @@ public class scoringPanelScript : MonoBehaviour {
 		Init ();
 		countdown.countdownFinish += new StartCountdown.OnCountdownFinish(CountdownFinished);
 		timer.countdownFinish += new CountdownTimer.OnCountdownFinish(TimerFinished);
+	}
+
+	void OnDisable()
+	{
+		countdown.countdownFinish -= new StartCountdown.OnCountdownFinish(CountdownFinished);
+		timer.countdownFinish -= new CountdownTimer.OnCountdownFinish(TimerFinished);
 	}
 
 	void disableInGameTutorial()

@@ -28,13 +28,14 @@ public class teamSelectionPanelScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each time the panel opens, selection returns to the first team and the player texture
-	/// matches it; playerTexture needs at least as many entries as the scroll view has children.
+	/// Each time the panel opens, selection returns to the first team and the scroll view and
+	/// player texture match it; playerTexture needs at least as many entries as the scroll view
+	/// has children.
 	/// </summary>
 	void OnEnable(){
 				currentActiveChildIndex = 0;
 				maxChilds = teamSelectionScrollView.transform.childCount;
-				playerObject.renderer.material.SetTexture (0, playerTexture [currentActiveChildIndex]);
+				setScrollViewAccToIndex();
 
 				playerCustomisePanel.SetActive (true);
 		}

@@ -54,6 +54,8 @@ public class JobsTests
 		Play p = Play.Scanning();
 		Assert.Contains("sound stadiumIntroMusic", p.Do("track ImageTarget found"));
 		Assert.True(Play.Shown("stadiumPart"));
+		int withStadium = 1 | 1 << LayerMask.NameToLayer("stadiumAnim");
+		Assert.Equal(withStadium, Play.Find("ARCamera").camera.cullingMask);
 		Assert.False(Play.Find("ImageTarget2").activeSelf);
 		p.Do("wait 4.1");
 		Assert.True(Play.Shown("startGamePopUpPanel"));
@@ -64,12 +66,14 @@ public class JobsTests
 		Assert.InRange(Host.sceneObjects.Count(o => o.name == "ballStadium(Clone)"), 2, 4);
 		p.Do("track ImageTarget lost\nwait 0.1");
 		Assert.True(Play.Shown("ArPointDevicePanel"));
+		Assert.Equal(1, Play.Find("ARCamera").camera.cullingMask);
 		string paused = Play.Text("startGamePopUpPanel/timerLabel");
 		p.Do("wait 2");
 		Assert.Equal(paused, Play.Text("startGamePopUpPanel/timerLabel"));
 		p.Do("track ImageTarget found\nwait 1");
 		Assert.NotEqual(paused, Play.Text("startGamePopUpPanel/timerLabel"));
 		Assert.False(Play.Shown("ArPointDevicePanel"));
+		Assert.Equal(withStadium, Play.Find("ARCamera").camera.cullingMask);
 	}
 
 	[Fact]
@@ -78,7 +82,7 @@ public class JobsTests
 		Play p = Play.Scanning();
 		p.Do("track ImageTarget found\nwait 4.7");
 		int before = startGameStadiumScript.pointsEarned;
-		p.Do("click ballStadium(Clone)\nwait 0.5\nclick ballStadium(Clone)");
+		p.Do("click ballStadium(Clone)\nclick ballStadium(Clone)\nwait 1.5\nclick ballStadium(Clone)");
 		Assert.Equal(before + 40, startGameStadiumScript.pointsEarned);
 		Assert.Equal((before + 40).ToString(), Play.Text("actualScoreLabel"));
 		p.Do("wait 3");
@@ -135,7 +139,9 @@ public class JobsTests
 		Assert.Equal("player_germany", Play.Find("playerObject").renderer.material.textures["#0"].name);
 		p.Do("tap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel leftArrowClicked\ntap teamSelectionPanel leftArrowClicked");
 		Assert.Equal("player_germany", Play.Find("playerObject").renderer.material.textures["#0"].name);
-		p.Do("tap teamSelectionPanel startButtonClicked");
+		p.Do("tap teamSelectionPanel backButtonClicked\ntap menuPanel onPlayButtonClicked");
+		Assert.Equal("brazil", Play.Find("teamSelectionScrollView").GetComponent<UICenterOnChild>().centeredObject.name);
+		p.Do("tap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel rightArrowClicked\ntap teamSelectionPanel startButtonClicked");
 		Assert.Equal("Please Enter correct values!", Play.Text("messsageLabel"));
 		p.Do("type nameInput Zed\ntype numberInput 7");
 		Assert.StartsWith("\"Zed\"", Play.Find("jerseyNameObject").renderer.material.textures["_MainTex"].name);

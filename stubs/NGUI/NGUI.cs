@@ -125,11 +125,12 @@ public class UICenterOnChild : MonoBehaviour
 {
 	public GameObject centeredObject;
 
+	// On enable it centres on the nearest child: the one it was centred on, else the first.
 	void OnEnable()
 	{
 		if (transform.childCount > 0)
 		{
-			CenterOn(transform.GetChild(0));
+			CenterOn(centeredObject ? centeredObject.transform : transform.GetChild(0));
 		}
 	}
 
