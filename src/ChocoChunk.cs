@@ -21,20 +21,18 @@ public class ChocoChunk : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col) {
-		Ball ba = col.gameObject.GetComponent<Ball>();
+		Ball ball = col.gameObject.GetComponent<Ball>();
 		// deathTime below MaxValue means it is already hit, so a chunk scores only once.
-		if(ba == null || deathTime < float.MaxValue || !ba.CollisionEnabled) {
+		if(ball == null || deathTime < float.MaxValue || !ball.CollisionEnabled) {
 			return;
 		}
-        
-        bool isBoosted = ba.Boosted;
-        
+
 		deathTime = Time.time + ttl;
 		rigidbody.useGravity = true;
 		// From now on it is solid and falls.
 		rigidbody.collider.isTrigger = false;
 
-        if (isBoosted){
+        if (ball.Boosted){
             // Boosted hits break the chunk into its children, each given its own physics and
             // pushed from a point 50 units behind the ball.
             Destroy (GetComponent<BoxCollider>());
@@ -56,6 +54,6 @@ public class ChocoChunk : MonoBehaviour {
 							scoringPanelScript.AddPoints(100);
               GameflowManager.instance.canNetScoreBeCalculated = false;
         }
-		col.gameObject.GetComponent<Ball>().OnHit();
+		ball.OnHit();
 	}
 }

@@ -351,9 +351,7 @@ public class Controller2D : MonoBehaviour
 
 	IEnumerator stadiumAnimFinished()
 	{
-		float timeTowait = stadiumAnim.clip.length;
-
-		yield return new WaitForSeconds(timeTowait);
+		yield return new WaitForSeconds(stadiumAnim.clip.length);
 		
 		// If the target was lost while the clip played, no countdown starts; the stadium UI is
 		// still shown in the AR scene.

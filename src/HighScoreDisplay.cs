@@ -171,10 +171,9 @@ public class HighScoreDisplay : MonoBehaviour {
             // scroll.
             scrollPosition = GUI.BeginScrollView(new Rect(x, y, width, height), scrollPosition, new Rect(0f, 0f, width - 20, height * 20));
 
-            List<Score> myTopList = new List<Score>();
             // Rebuilt from the last server reply on every OnGUI call; 5 is passed as the row
             // limit.
-            myTopList = HighscoreTools.getDataScoreTransform(hs.sResultPostReturn, 5);
+            List<Score> myTopList = HighscoreTools.getDataScoreTransform(hs.sResultPostReturn, 5);
             innertext = string.Empty;
             foreach (Score s in myTopList)
             {
@@ -194,11 +193,9 @@ public class HighScoreDisplay : MonoBehaviour {
         {
             scrollPosition = GUI.BeginScrollView(new Rect(x, y, width, height), scrollPosition, new Rect(0f, 0f, width - 20, height * 20));
 
-            List<HighscoreTools.CustomDataRow> myCustomTopList = new List<HighscoreTools.CustomDataRow>();
-
             // Only the "rank" and "experience" columns are requested, matching the custom data
             // fetched by the Refresh Actual Easy button.
-            myCustomTopList = HighscoreTools.getDataCustomTransform(hs.sResultPostReturn, new List<string> { "rank", "experience" });
+            List<HighscoreTools.CustomDataRow> myCustomTopList = HighscoreTools.getDataCustomTransform(hs.sResultPostReturn, new List<string> { "rank", "experience" });
             innertext = string.Empty;
             foreach (HighscoreTools.CustomDataRow s in myCustomTopList)
             {

@@ -25,9 +25,7 @@ public static class Validator
 		/// </summary>
 		internal static bool EmailIsValid (string emailAddress)
 		{
-				bool isValid = ValidEmailRegex.IsMatch (emailAddress);
-				
-				return isValid;
+				return ValidEmailRegex.IsMatch (emailAddress);
 		}
 		
 		#endregion

@@ -71,7 +71,7 @@ public class registrationPanelScript : MonoBehaviour {
 		} 
 		else 
 		{
-			if(isResponseValidated(w.text.ToString()))
+			if(isResponseValidated(w.text))
 			{
 				setPlayerToken(tempResponseToken);
 				SetPlayerDetailsOnPrefs();
