@@ -3,7 +3,7 @@ using UnityEngine;
 public class pooh : MonoBehaviour {
 
 	float length = 0.0F;
-    bool SW = false;
+    bool isSwiping = false;
 	Vector3 final = Vector3.zero;
     
 	Vector3 startpos;
@@ -20,32 +20,32 @@ public class pooh : MonoBehaviour {
 			if(Input.GetTouch(0).phase == TouchPhase.Began) {
 				final = Vector3.zero;
 				length = 0.0F;
-				SW = false;
+				isSwiping = false;
 				// Screen y is stored in z, so the distance is measured in screen pixels.
 				startpos = new Vector3(Input.GetTouch(0).position.x, 0, Input.GetTouch(0).position.y);
 			}
 		}
 		if(Input.touchCount > 0) {
 			if(Input.GetTouch(0).phase == TouchPhase.Moved) {
-				SW = true;
+				isSwiping = true;
 			}
 		}
 		if(Input.touchCount > 0) {
 			if(Input.GetTouch(0).phase == TouchPhase.Canceled) {
-				SW = false;
+				isSwiping = false;
 			}
 		}
 		if(Input.touchCount > 0) {
 			if(Input.GetTouch(0).phase == TouchPhase.Stationary) {
-				// A pause just before lifting the finger clears SW, so that drag leaves length at
-				// 0.
-				SW = false;
+				// A pause just before lifting the finger clears isSwiping, so that drag leaves
+				// length at 0.
+				isSwiping = false;
 			}
 		}
 		if(Input.touchCount > 0) {
 			if(Input.GetTouch(0).phase == TouchPhase.Ended) {
 				// Without movement the length stays at the 0 set when the touch began.
-				if(SW == true) {
+				if(isSwiping == true) {
 					endpos = new Vector3(Input.GetTouch(0).position.x, 0, Input.GetTouch(0).position.y);
 					// Example: start (100,0,200) and end (130,0,240) give (30,0,40), so length is
 					// 50.
