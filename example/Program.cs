@@ -7,7 +7,7 @@ public static class Program
 	// Settings: --server URL (or GAME_SERVER), default http://127.0.0.1:8765; --prefs FILE (or GAME_PREFS), default playerprefs.prefs; then an optional command file.
 	public static void Main(string[] args)
 	{
-		string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:8765";
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? Scenes.server;
 		string prefs = Environment.GetEnvironmentVariable("GAME_PREFS") ?? "playerprefs.prefs";
 		string file = null;
 		for (int i = 0; i < args.Length; i++)
